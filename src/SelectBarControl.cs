@@ -276,6 +276,7 @@ namespace MusicGadget
         {
             SubmenuCanvas.Children.Clear();
             SubmenuCanvas.Children.Add(SubmenuBackground);
+            menuItemTop = 10.4;
         }
         public void AddMenuItem(Uri uri, string title)
         {
@@ -982,15 +983,15 @@ namespace MusicGadget
                 double NowPoint = 0;
                 // Converts the pointer's X on the track into a 0–100 value. The +10 offset means X
                 // = -10 gives 0 and X = 90 gives 50 on the 200-wide track. Above X = 190 the value
-                // goes over 100, and then iNowSpeedValue keeps its previous value.
+                // is held at 100.
                 NowPoint = ((e.GetPosition(Path_23).X + 10) / this.Path_23.Width) * 100;
                 if (NowPoint <= 0)
                 {
                     iNowSpeedValue = 0;
                 }
-                else if (NowPoint <= 100)
+                else
                 {
-                    iNowSpeedValue = NowPoint;
+                    iNowSpeedValue = Math.Min(NowPoint, 100);
                 }
                 // SpeedChanged must have a subscriber while dragging. Handlers receive a value
                 // from 0 to 100 on the thread pool, as with MenuClicked.
@@ -1026,9 +1027,9 @@ namespace MusicGadget
                 {
                     iNowSpeedValue = 0;
                 }
-                else if (NowPoint <= 100)
+                else
                 {
-                    iNowSpeedValue = NowPoint;
+                    iNowSpeedValue = Math.Min(NowPoint, 100);
                 }
                 Delegate[] dlcs = SpeedChanged.GetInvocationList();
                 IEnumerator ie = dlcs.GetEnumerator();
