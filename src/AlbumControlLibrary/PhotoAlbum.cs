@@ -1,0 +1,9 @@
+namespace AlbumControlLibrary
+{
+    /// <summary>
+    /// A photo album is used with exactly the members of a music album.
+    /// </summary>
+    public class PhotoAlbum : MusicAlbum
+    {
+    }
+}
