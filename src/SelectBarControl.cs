@@ -678,8 +678,8 @@ namespace MusicGadget
         /// <summary>
         /// This getter has side effects: it clears HelpFile, scans every process for the
         /// "TouchMusic Help" window title, and restores and repositions the first match that has a
-        /// window. It sleeps up to 400 ms on the calling thread. Any exception while reading a
-        /// process ends the scan with false.
+        /// window. It sleeps up to 400 ms on the calling thread. A process that can't be read, such
+        /// as one that has exited, is skipped.
         /// </summary>
         public bool CheckHelpFile
         {
@@ -713,7 +713,7 @@ namespace MusicGadget
                     }
                     catch
                     {
-                        return false;
+                        continue;
                     }
                 }
 
@@ -749,7 +749,7 @@ namespace MusicGadget
                     }
                     catch
                     {
-                        return false;
+                        continue;
                     }
                 }
 
@@ -877,7 +877,7 @@ namespace MusicGadget
                 }
                 catch
                 {
-                    break;
+                    continue;
                 }
             }
         }
@@ -907,7 +907,7 @@ namespace MusicGadget
                     }
                     catch
                     {
-                        break;
+                        continue;
                     }
                 }
             }
