@@ -261,7 +261,6 @@ namespace MusicGadget
 
         void SelectBarControl_MouseLeftButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            Point p = e.GetPosition(SubmenuCanvas);
             SubmenuCanvas.Visibility = Visibility.Hidden;
             SubmenuCanvas.ReleaseMouseCapture();
             // The handler detaches itself, so it runs once per attachment made in
@@ -543,7 +542,6 @@ namespace MusicGadget
         private void rec_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             Canvas cc = sender as Canvas;
-            Rectangle c = cc.Children[0] as Rectangle;
             Image i = cc.Children[1] as Image;
             // The index is decremented because child 0 of SubmenuCanvas is always
             // SubmenuBackground. The first added item is reported to MenuClicked as 0.
@@ -980,11 +978,10 @@ namespace MusicGadget
         {
             if (bDragSpeed == true)
             {
-                double NowPoint = 0;
                 // Converts the pointer's X on the track into a 0–100 value. The +10 offset means X
                 // = -10 gives 0 and X = 90 gives 50 on the 200-wide track. Above X = 190 the value
                 // is held at 100.
-                NowPoint = ((e.GetPosition(Path_23).X + 10) / this.Path_23.Width) * 100;
+                double NowPoint = ((e.GetPosition(Path_23).X + 10) / this.Path_23.Width) * 100;
                 if (NowPoint <= 0)
                 {
                     iNowSpeedValue = 0;
@@ -1019,10 +1016,9 @@ namespace MusicGadget
         {
             if (bDragSpeed == true)
             {
-                double NowPoint = 0;
                 // Uses the same mapping as MouseMove, so the final value matches the last one
                 // dragged to. The capture taken at mouse down is released here.
-                NowPoint = ((e.GetPosition(Path_23).X + 10) / this.Path_23.Width) * 100;
+                double NowPoint = ((e.GetPosition(Path_23).X + 10) / this.Path_23.Width) * 100;
                 if (NowPoint <= 0)
                 {
                     iNowSpeedValue = 0;
