@@ -116,7 +116,7 @@ namespace MusicGadget
         /// <summary>
         /// The speed is kept on a 0–100 scale, starting at 50.
         /// </summary>
-        private double iNowSpeedValue = 50;
+        private double dNowSpeedValue = 50;
         public bool bIsFadeAnimating = false;
         public bool bIsVisible = false;
         #endregion
@@ -344,37 +344,37 @@ namespace MusicGadget
             Canvas.SetTop(title_Textblock, menuItemTextTop);
         }
         /// <summary>
-        /// WMPOrItunes is the SubmenuCanvas child index. Index 1 picks the WMP icon and any other
+        /// iChildIndex is the SubmenuCanvas child index. Index 1 picks the WMP icon and any other
         /// index the iTunes icon. The Image Name is set to "Gray" or "_" to record the state that
         /// AddBackMenuItem checks, even when the icon file is missing and the picture stays
         /// unchanged.
         /// </summary>
-        private void ChangeImage(bool AddOrRemove, int WMPOrItunes)
+        private void ChangeImage(bool AddOrRemove, int iChildIndex)
         {
-            string sExe = "";
+            string sIconName = "";
             // CodeBase is a file URI, so the directory comes back with a "file:\" prefix, which is
             // stripped to get a local file path.
             string path = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\";
             path = path.Replace("file:\\", "");
-            if (WMPOrItunes == 1)
-                sExe = "WMP_Icon";
+            if (iChildIndex == 1)
+                sIconName = "WMP_Icon";
             else
-                sExe = "ITunes_Icon";
+                sIconName = "ITunes_Icon";
 
             if (AddOrRemove == false)
             {//setGary
-                path = path + sExe + "_Gray.png";
-                (((SubmenuCanvas.Children[WMPOrItunes] as Canvas).Children[1]) as Image).Name = "Gray";
+                path = path + sIconName + "_Gray.png";
+                (((SubmenuCanvas.Children[iChildIndex] as Canvas).Children[1]) as Image).Name = "Gray";
             }
             else
             {
-                path = path + sExe + ".png";
-                (((SubmenuCanvas.Children[WMPOrItunes] as Canvas).Children[1]) as Image).Name = "_";
+                path = path + sIconName + ".png";
+                (((SubmenuCanvas.Children[iChildIndex] as Canvas).Children[1]) as Image).Name = "_";
             }
             if (System.IO.File.Exists(path))
             {
-                BitmapImage ImgGray = new BitmapImage(new Uri(path));
-                (((SubmenuCanvas.Children[WMPOrItunes] as Canvas).Children[1]) as Image).Source = ImgGray;
+                BitmapImage imgIcon = new BitmapImage(new Uri(path));
+                (((SubmenuCanvas.Children[iChildIndex] as Canvas).Children[1]) as Image).Source = imgIcon;
             }
         }
         public void RemoveMenuUselessItem(string MenuName)
@@ -984,11 +984,11 @@ namespace MusicGadget
                 double NowPoint = ((e.GetPosition(Path_23).X + 10) / this.Path_23.Width) * 100;
                 if (NowPoint <= 0)
                 {
-                    iNowSpeedValue = 0;
+                    dNowSpeedValue = 0;
                 }
                 else
                 {
-                    iNowSpeedValue = Math.Min(NowPoint, 100);
+                    dNowSpeedValue = Math.Min(NowPoint, 100);
                 }
                 // SpeedChanged must have a subscriber while dragging. Handlers receive a value
                 // from 0 to 100 on the thread pool, as with MenuClicked.
@@ -999,7 +999,7 @@ namespace MusicGadget
                     SpeedEventHandler dlc = (SpeedEventHandler)ie.Current;
                     try
                     {
-                        dlc.BeginInvoke(iNowSpeedValue, null, null);
+                        dlc.BeginInvoke(dNowSpeedValue, null, null);
                     }
                     catch (Exception ex)
                     {
@@ -1021,11 +1021,11 @@ namespace MusicGadget
                 double NowPoint = ((e.GetPosition(Path_23).X + 10) / this.Path_23.Width) * 100;
                 if (NowPoint <= 0)
                 {
-                    iNowSpeedValue = 0;
+                    dNowSpeedValue = 0;
                 }
                 else
                 {
-                    iNowSpeedValue = Math.Min(NowPoint, 100);
+                    dNowSpeedValue = Math.Min(NowPoint, 100);
                 }
                 Delegate[] dlcs = SpeedChanged.GetInvocationList();
                 IEnumerator ie = dlcs.GetEnumerator();
@@ -1034,7 +1034,7 @@ namespace MusicGadget
                     SpeedEventHandler dlc = (SpeedEventHandler)ie.Current;
                     try
                     {
-                        dlc.BeginInvoke(iNowSpeedValue, null, null);
+                        dlc.BeginInvoke(dNowSpeedValue, null, null);
                     }
                     catch (Exception ex)
                     {
@@ -1094,12 +1094,12 @@ namespace MusicGadget
                 return;
             bIsFadeAnimating = true;
             bIsVisible = false;
-            DoubleAnimation fadeIn = new DoubleAnimation();
-            fadeIn.From = 1.0;
-            fadeIn.To = 0;
-            fadeIn.Duration = new Duration(new TimeSpan(0, 0, 0, 0, 300));
-            fadeIn.Completed += new EventHandler(FadeOut_Completed);
-            MainFrame.BeginAnimation(UserControl.OpacityProperty, fadeIn);
+            DoubleAnimation fadeOut = new DoubleAnimation();
+            fadeOut.From = 1.0;
+            fadeOut.To = 0;
+            fadeOut.Duration = new Duration(new TimeSpan(0, 0, 0, 0, 300));
+            fadeOut.Completed += new EventHandler(FadeOut_Completed);
+            MainFrame.BeginAnimation(UserControl.OpacityProperty, fadeOut);
             // The submenu is hidden at once, not after the 300 ms fade.
             this.SubmenuCanvas.Visibility = Visibility.Hidden;
         }
@@ -1143,7 +1143,7 @@ namespace MusicGadget
         {
             set
             {
-                this.iNowSpeedValue = value;
+                this.dNowSpeedValue = value;
             }
         }
         /// <summary>
@@ -1155,7 +1155,7 @@ namespace MusicGadget
             // 20, the usable length is 200 - 10 = 190. A speed of 50 gives a progress width of 95,
             // and the handle's left edge sits at Left(Path_23) + 95 - 5 = 90 when Path_23 is at
             // Canvas.Left 0.
-            double speedPortion = iNowSpeedValue / 100;
+            double speedPortion = dNowSpeedValue / 100;
             this.recSpeedProgress.Width = (this.Path_23.Width - Path_32.Width / 2) * speedPortion;
             this.btn_Speed_Hander.SetValue(Canvas.LeftProperty,Canvas.GetLeft(this.Path_23)+recSpeedProgress.Width-Path_32.Width/4);
         }
