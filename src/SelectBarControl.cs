@@ -981,7 +981,7 @@ namespace MusicGadget
                 // Converts the pointer's X on the track into a 0–100 value. The +10 offset means X
                 // = -10 gives 0 and X = 90 gives 50 on the 200-wide track. Above X = 190 the value
                 // is held at 100.
-                double NowPoint = ((e.GetPosition(Path_23).X + 10) / this.Path_23.Width) * 100;
+                double NowPoint = ((e.GetPosition(pathSpeedTrack).X + 10) / this.pathSpeedTrack.Width) * 100;
                 if (NowPoint <= 0)
                 {
                     dNowSpeedValue = 0;
@@ -1018,7 +1018,7 @@ namespace MusicGadget
             {
                 // Uses the same mapping as MouseMove, so the final value matches the last one
                 // dragged to. The capture taken at mouse down is released here.
-                double NowPoint = ((e.GetPosition(Path_23).X + 10) / this.Path_23.Width) * 100;
+                double NowPoint = ((e.GetPosition(pathSpeedTrack).X + 10) / this.pathSpeedTrack.Width) * 100;
                 if (NowPoint <= 0)
                 {
                     dNowSpeedValue = 0;
@@ -1151,13 +1151,13 @@ namespace MusicGadget
         /// </summary>
         private void UpdateNowSpeedProgress()
         {
-            // Maps the 0–100 speed onto the track. With Path_23 at width 200 and Path_32 at width
-            // 20, the usable length is 200 - 10 = 190. A speed of 50 gives a progress width of 95,
-            // and the handle's left edge sits at Left(Path_23) + 95 - 5 = 90 when Path_23 is at
-            // Canvas.Left 0.
+            // Maps the 0–100 speed onto the track. With pathSpeedTrack at width 200 and
+            // pathSpeedHandle at width 20, the usable length is 200 - 10 = 190. A speed of 50 gives
+            // a progress width of 95, and the handle's left edge sits at Left(pathSpeedTrack) + 95
+            // - 5 = 90 when pathSpeedTrack is at Canvas.Left 0.
             double speedPortion = dNowSpeedValue / 100;
-            this.recSpeedProgress.Width = (this.Path_23.Width - Path_32.Width / 2) * speedPortion;
-            this.btn_Speed_Hander.SetValue(Canvas.LeftProperty,Canvas.GetLeft(this.Path_23)+recSpeedProgress.Width-Path_32.Width/4);
+            this.recSpeedProgress.Width = (this.pathSpeedTrack.Width - pathSpeedHandle.Width / 2) * speedPortion;
+            this.btn_Speed_Handle.SetValue(Canvas.LeftProperty,Canvas.GetLeft(this.pathSpeedTrack)+recSpeedProgress.Width-pathSpeedHandle.Width/4);
         }
         private delegate void dlChangeSpeedProgressDelegate();
 
